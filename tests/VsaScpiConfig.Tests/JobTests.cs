@@ -171,21 +171,39 @@ namespace VsaScpiConfig.Tests
       Assert.False(File.Exists(ConfigPath));
     }
 
+    /// <summary>
+    /// Holds or releases Ctrl on the form's window, as a user's keyboard does through the X server.
+    /// </summary>
+    private static void Ctrl(Form form, string downOrUp)
+    {
+      Process.Start("xdotool", "key" + downOrUp + " --window " + form.Handle.ToInt64() + " ctrl").WaitForExit();
+      for (var wait = 0; wait < 5; wait++)
+      {
+        Application.DoEvents();
+        System.Threading.Thread.Sleep(50);
+      }
+    }
+
     [Fact]
-    public void Details_ExpandsAndCollapses()
+    public void Details_ExpandsAndCollapsesAndCopiesTheCommandLineOnCtrlClick()
     {
       var form = Open();
       Assert.False(Find<GroupBox>(form, "grpDetails").Visible);
       Assert.Equal("Details >>", Text(form, "btnDetails"));
+      Clipboard.SetText("before");
 
       Click(form, "btnDetails");
       Assert.True(Find<GroupBox>(form, "grpDetails").Visible);
       Assert.Equal("Details <<", Text(form, "btnDetails"));
       Assert.Equal(453, form.Height);
+      Assert.Equal("before", Clipboard.GetText());
 
+      Ctrl(form, "down");
       Click(form, "btnDetails");
+      Ctrl(form, "up");
       Assert.False(Find<GroupBox>(form, "grpDetails").Visible);
       Assert.Equal(293, form.Height);
+      Assert.Equal("\"" + TranslatorExe + "\" /r /log:0 /window:MIN /load:\"" + ConfigPath + "\" /properties:\"vsaport=60189\"", Clipboard.GetText());
     }
 
     [Fact]
