@@ -33,7 +33,7 @@ namespace StandIn.HostAdaptor
 
     public bool IsInUse(ListenerType listenerType, string parameters)
     {
-      return string.Equals(GetParameters(listenerType).Trim(), parameters.Trim(), StringComparison.OrdinalIgnoreCase) && _settings.ContainsKey(listenerType);
+      return _settings.ContainsKey(listenerType) && string.Equals(_settings[listenerType].Trim(), parameters.Trim(), StringComparison.OrdinalIgnoreCase);
     }
 
     public string GetParameters(ListenerType listenerType)
