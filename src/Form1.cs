@@ -582,6 +582,8 @@ namespace VsaScpiConfig
         Type[] types = adaptorAssembly.GetTypes();
         foreach (Type type in types)
         {
+          if (!typeof(IInstrumentConfig).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters || type.GetConstructor(Type.EmptyTypes) == null)
+            continue;
           _HostAdaptor = (IInstrumentConfig)adaptorAssembly.CreateInstance(type.FullName);
           if (_HostAdaptor!=null)
           {

@@ -1,8 +1,7 @@
 // Stand-in for the host instrument adaptor that the translator framework loads from its IOAdaptors
 // folder. It keeps the host instrument's channel settings in a text file beside itself
 // (HostAdaptor.txt), one ListenerType=parameters line each: read when it is created, rewritten by
-// SetParameters. It must stay the assembly's only type, as VsaScpiConfig casts every type it
-// creates.
+// SetParameters.
 [assembly: System.Reflection.AssemblyFileVersion("2.5.0.0")]
 
 namespace StandIn.HostAdaptor

@@ -270,7 +270,7 @@ namespace VsaScpiConfig.Tests
     }
 
     [Fact]
-    public void WithoutAdaptor_ChannelsFollowTheFixedListTheAppSettingsAndTheGpibInterface()
+    public void Channels_ComeFromTheAdaptorTypeOrTheFixedListTheAppSettingsAndTheGpibInterface()
     {
       using (var gpib = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Agilent\IO Libraries\CurrentVersion\INTF0", true))
       using (var translator = Registry.LocalMachine.OpenSubKey(TRANSLATOR_KEY_NAME, true))
@@ -281,6 +281,20 @@ namespace VsaScpiConfig.Tests
         {
           // Without an adaptor the fixed list is used; the tests' App.config sets LAN to 0.
           Assert.Equal(new[] { "(Disabled)", "LAN Socket", "LAN Telnet" }, Channels(Open()));
+
+          // An adaptor assembly whose first types are no adaptor that can be created.
+          var adaptor = Path.Combine(TempInstall(), "Adaptor.dll");
+          var compiled = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(
+            new System.CodeDom.Compiler.CompilerParameters(new[] { "System.dll", typeof(Agilent.Interceptor.Framework.IInstrumentConfig).Assembly.Location }, adaptor),
+            "using System.Collections.Generic; using Agilent.Interceptor.Framework; namespace Adaptor { public class Helper { } " +
+            "public abstract class Base : IInstrumentConfig { public List<ListenerType> GetSupportedListeners() { return new List<ListenerType> { ListenerType.Lan, ListenerType.Usb }; } " +
+            "public bool IsInUse(ListenerType type, string parameters) { return false; } public string GetParameters(ListenerType type) { return \"\"; } public void SetParameters(ListenerType type, string parameters) { } } " +
+            "public class Adaptor : Base { } }");
+          Assert.False(compiled.Errors.HasErrors);
+          translator.SetValue("IOAdaptor", adaptor);
+          Form1 form = null;
+          Assert.Empty(Messages(() => form = Open()));
+          Assert.Equal(new[] { "(Disabled)", "USB" }, Channels(form));
         }
         finally
         {
