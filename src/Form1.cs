@@ -154,7 +154,7 @@ namespace VsaScpiConfig
         // startup box.
         bool hklm = (objHKLM != null && objHKLM.GetValue(SCPI_RUN_KEY_NAME, "").ToString() != "");
         RegistryKey objHKCU = Registry.CurrentUser.OpenSubKey(_runKeyName, false);
-        objHKCU.GetValue(SCPI_RUN_KEY_NAME, "").ToString();
+        objHKCU?.GetValue(SCPI_RUN_KEY_NAME, "").ToString();
         bool hkcu = (objHKCU != null && objHKCU.GetValue(SCPI_RUN_KEY_NAME, "").ToString() != "");
         bool launchOnStartup = hklm || hkcu;   // Launch on startup if it's in either HKEY_LOCAL_MACHINE or HKEY_CURRENT_USER registry keys.
         chkEnableOnStartup.Checked = launchOnStartup;
@@ -848,7 +848,7 @@ namespace VsaScpiConfig
       // Tool that was using a different name for the run key value, deleting it if it exists to prevent 
       // source conflicts on load.  Then write the run key if the Launch on Startup checkbox is checked.
       //---------------------------------------
-      RegistryKey rkTranslator = Registry.CurrentUser.OpenSubKey(_runKeyName, true);
+      RegistryKey rkTranslator = Registry.CurrentUser.CreateSubKey(_runKeyName);
       RegistryKey rkTranslatorLocalMachine = Registry.LocalMachine.OpenSubKey(_runKeyName, false);
 
       if (chkEnableOnStartup.Enabled && chkEnableOnStartup.Checked)
