@@ -75,6 +75,7 @@ namespace VsaScpiConfig
     public Form1()
     {
       InitializeComponent();
+      btnOk.EnabledChanged += (sender, e) => btnApply.Enabled = btnOk.Enabled;
     }
 
     private void Form1_Load(object sender, EventArgs e)
