@@ -525,7 +525,7 @@ namespace VsaScpiConfig
       catch (Exception e)
       {
         Trace.WriteLine(e.Message);
-        txtIoAdaptorPath.Text = "File Not Found";
+        txtTranslatorPath.Text = "File Not Found";
       }
     }
 
