@@ -157,6 +157,8 @@ namespace VsaScpiConfig
         RegistryKey objHKCU = Registry.CurrentUser.OpenSubKey(_runKeyName, false);
         objHKCU?.GetValue(SCPI_RUN_KEY_NAME, "").ToString();
         bool hkcu = (objHKCU != null && objHKCU.GetValue(SCPI_RUN_KEY_NAME, "").ToString() != "");
+        objHKLM?.Close();
+        objHKCU?.Close();
         bool launchOnStartup = hklm || hkcu;   // Launch on startup if it's in either HKEY_LOCAL_MACHINE or HKEY_CURRENT_USER registry keys.
         chkEnableOnStartup.Checked = launchOnStartup;
 
@@ -666,7 +668,8 @@ namespace VsaScpiConfig
           {
             if (name.StartsWith("INTF"))
             {
-              if (subKey.OpenSubKey(name).GetValue("Name", "null").ToString().StartsWith("gpib"))
+              using (var interfaceKey = subKey.OpenSubKey(name))
+              if (interfaceKey.GetValue("Name", "null").ToString().StartsWith("gpib"))
               {
                 returnValue = true;
                 break;
@@ -870,6 +873,7 @@ namespace VsaScpiConfig
       {
         if (rkTranslatorLocalMachine != null && rkTranslatorLocalMachine.GetValue(SCPI_RUN_KEY_NAME, "").ToString() != string.Empty)
         {
+          rkTranslatorLocalMachine.Close();
           rkTranslatorLocalMachine = Registry.LocalMachine.OpenSubKey(_runKeyName, true);
           rkTranslatorLocalMachine.DeleteValue(SCPI_RUN_KEY_NAME, false);
         }
@@ -891,6 +895,8 @@ namespace VsaScpiConfig
           sw.WriteLine(ex.Message);
         }
       }
+      rkTranslator.Close();
+      rkTranslatorLocalMachine?.Close();
 
       //---------------------------------------
       // ---- Update Translator Settings ----
