@@ -155,7 +155,6 @@ namespace VsaScpiConfig
         // startup box.
         bool hklm = (objHKLM != null && objHKLM.GetValue(SCPI_RUN_KEY_NAME, "").ToString() != "");
         RegistryKey objHKCU = Registry.CurrentUser.OpenSubKey(_runKeyName, false);
-        objHKCU?.GetValue(SCPI_RUN_KEY_NAME, "").ToString();
         bool hkcu = (objHKCU != null && objHKCU.GetValue(SCPI_RUN_KEY_NAME, "").ToString() != "");
         objHKLM?.Close();
         objHKCU?.Close();
