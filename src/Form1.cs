@@ -830,7 +830,7 @@ namespace VsaScpiConfig
     {
       // Quotes and backslashes are stripped from the port so the quoted /properties argument
       // cannot be broken. For example, "60189" gives /properties:"vsaport=60189".
-      return " /r /log:0 /window:MIN /load:\"" + Path.Combine(_VsaVersion.UserSettingsPath, "ScpiConfig.xml") + "\" /properties:\"vsaport=" + this._CmdLineVsaPort.ToString().Replace("\"", "").Replace("\\", "") + "\"";
+      return " /r /log:0 /window:MIN /load:\"" + Path.Combine(_VsaVersion.UserSettingsPath, "ScpiConfig.xml") + "\" /properties:\"vsaport=" + this._CmdLineVsaPort.Replace("\"", "").Replace("\\", "") + "\"";
     }
 
     private string GetTranslatorFullCommandLine()
@@ -1003,7 +1003,7 @@ namespace VsaScpiConfig
         // LAUNCH-ON-STARTUP - Start the Translator manually since we just updated the registry to launch on startup.
         try
         {
-          var process = Process.Start(this.GetTranslatorExePath(), this.GetTranslatorCommandLineArgs());
+          Process.Start(this.GetTranslatorExePath(), this.GetTranslatorCommandLineArgs());
         }
         catch (Exception ex)
         {
