@@ -1109,9 +1109,9 @@ namespace VsaScpiConfig
       return filename;
     }
 
-    private string LowerCase(bool enableGpib)
+    private string LowerCase(bool value)
     {
-      return enableGpib.ToString().ToLower();
+      return value.ToString().ToLower();
     }
 
     private void cmbChannel_SelectedIndexChanged(object sender, EventArgs e)
