@@ -1227,7 +1227,7 @@ namespace VsaScpiConfig
       var selectedChannel = cmbChannel.SelectedItem.ToString().ToLower();
       foreach (var channelTuple in _ChannelParams)
       {
-        channelTuple.Item1.Visible = (channelTuple.Item2 == selectedChannel ? true : false);
+        channelTuple.Item1.Visible = (channelTuple.Item2 == selectedChannel);
       }
     }
 
